@@ -284,6 +284,20 @@ public partial class preferences_default : System.Web.UI.Page
                 #endregion
             }
 
+            BindBrowserExtensionURLs();
         }
+    }
+
+    private void BindBrowserExtensionURLs()
+    {
+        RadGrid1.DataSource = Common.GetBrowserExtensionURLs();
+        RadGrid1.DataBind();
+    }
+
+    protected void RadMenu1_ItemClick(object sender, RadMenuEventArgs e)
+    {
+        GridItem item = (GridItem)((RadMenu)sender).NamingContainer;
+        Common.DeleteBrowserExtensionURL(Convert.ToInt16(RadGrid1.MasterTableView.DataKeyValues[item.ItemIndex]["SettingID"]));
+        BindBrowserExtensionURLs();
     }
 }

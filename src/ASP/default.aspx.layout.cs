@@ -20,6 +20,17 @@ namespace ASP
             ((IParserAccessor)container).AddParsedSubObject(new LiteralControl(text));
         }
 
+        private static void AddParsed(Control container, params object[] children)
+        {
+            foreach (object child in children)
+            {
+                if (child is string)
+                    AddParsed(container, (string)child);
+                else
+                    AddParsed(container, child);
+            }
+        }
+
         private System.Web.UI.WebControls.Image __BuildControlImage5()
         {
             System.Web.UI.WebControls.Image image = new System.Web.UI.WebControls.Image();
@@ -402,6 +413,287 @@ namespace ASP
             validator.ValidationExpression = "\\b\\d+\\b";
             validator.ErrorMessage = "Please enter a positive integer value for the HOTP Counter field";
             return validator;
+        }
+
+        protected override void FrameworkInitialize()
+        {
+            base.FrameworkInitialize();
+            __BuildControlTree(this);
+        }
+
+        private void __BuildControlTree(preferences_default_aspx __ctrl)
+        {
+            AddParsed(__ctrl, "<!DOCTYPE html>\r\n<html>\r\n<head>\r\n    <title>System Wide Settings</title>\r\n    <style type=\"text/css\">\r\n        .tabStrip a { display: inline-block; padding: 5px 10px; }\r\n        .tabStrip a.rtsSelected { font-weight: bold; }\r\n    </style>\r\n    <script type=\"text/javascript\">\r\n        function checkPageValid() {\r\n            return typeof (Page_ClientValidate) == \"function\" ? Page_ClientValidate() : theForm.Page_ClientValidate();\r\n        }\r\n    </script>\r\n</head>\r\n<body>\r\n    ",
+                __BuildControlform1(), "\r\n</body>\r\n</html>\r\n");
+        }
+
+        private HtmlForm __BuildControlform1()
+        {
+            HtmlForm form = new HtmlForm();
+            form1 = form;
+            form.ID = "form1";
+            AddParsed(form, "\r\n        ", __BuildControlRadTabStrip1(), "\r\n        ", __BuildControlRadMultiPage1(), "\r\n        ",
+                __BuildControlSaveButton(), " &nbsp; ", __BuildControlSaveCloseButton(), "\r\n        ", __BuildControlValidationSummary1(),
+                __BuildControlRegularExpressionValidator1(), __BuildControlRegularExpressionValidator2(), __BuildControlRegularExpressionValidator3(),
+                __BuildControlRegularExpressionValidator4(), __BuildControlRegularExpressionValidator5(), "\r\n    ");
+            return form;
+        }
+
+        private RadTabStrip __BuildControlRadTabStrip1()
+        {
+            RadTabStrip tabStrip = new RadTabStrip();
+            RadTabStrip1 = tabStrip;
+            tabStrip.ApplyStyleSheetSkin(this);
+            tabStrip.ID = "RadTabStrip1";
+            tabStrip.MultiPageID = "RadMultiPage1";
+            tabStrip.CssClass = "tabStrip";
+            foreach (string text in new string[] { "Home", "Remote Session Launcher", "Miscellaneous", "Color Theme", "Authentication Options", "Mobile Access Options", "Browser Extension" })
+                tabStrip.Tabs.Add(new RadTab(text));
+            return tabStrip;
+        }
+
+        private ValidationSummary __BuildControlValidationSummary1()
+        {
+            ValidationSummary summary = new ValidationSummary();
+            ValidationSummary1 = summary;
+            summary.ApplyStyleSheetSkin(this);
+            summary.ID = "ValidationSummary1";
+            summary.ForeColor = System.Drawing.Color.Red;
+            return summary;
+        }
+
+        private RadPageView BuildPageView(string id)
+        {
+            RadPageView pageView = new RadPageView();
+            pageView.ApplyStyleSheetSkin(this);
+            pageView.ID = id;
+            return pageView;
+        }
+
+        private HtmlGenericControl BuildDiv(string id, params object[] children)
+        {
+            HtmlGenericControl div = new HtmlGenericControl("div");
+            div.ID = id;
+            AddParsed(div, children);
+            return div;
+        }
+
+        private RadioButton BuildRadioButton(string id, string groupName, string text)
+        {
+            RadioButton radioButton = new RadioButton();
+            radioButton.ApplyStyleSheetSkin(this);
+            radioButton.ID = id;
+            radioButton.GroupName = groupName;
+            radioButton.Text = text;
+            return radioButton;
+        }
+
+        private CheckBox BuildCheckBox(string id, string text)
+        {
+            CheckBox checkBox = new CheckBox();
+            checkBox.ApplyStyleSheetSkin(this);
+            checkBox.ID = id;
+            checkBox.Text = text;
+            return checkBox;
+        }
+
+        private TextBox BuildTextBox(string id, TextBoxMode textMode)
+        {
+            TextBox textBox = new TextBox();
+            textBox.ApplyStyleSheetSkin(this);
+            textBox.ID = id;
+            textBox.TextMode = textMode;
+            textBox.Width = Unit.Pixel(textMode == TextBoxMode.MultiLine ? 330 : 200);
+            return textBox;
+        }
+
+        private RadPageView __BuildControlHomePage()
+        {
+            RadPageView pageView = BuildPageView("HomePage");
+            HomePage = pageView;
+            AddParsed(pageView, "\r\n<div style=\"padding: 15px;\">\r\n<fieldset><legend>Team Logo Display</legend>\r\n",
+                DisplayLogo = BuildRadioButton("DisplayLogo", "DisplayLogo", "Display Logo"), "<br />\r\n",
+                DoNotDisplayDisplayLogo = BuildRadioButton("DoNotDisplayDisplayLogo", "DisplayLogo", "Do Not Display Logo"), "<br /><br />\r\n",
+                TeamNameDisplay = BuildRadioButton("TeamNameDisplay", "DisplayTeamName", "Display Team Name"), "<br />\r\n",
+                DoNotDisplayDisplayTeamName = BuildRadioButton("DoNotDisplayDisplayTeamName", "DisplayTeamName", "Do Not Display Team Name"),
+                "\r\n</fieldset>\r\n<fieldset><legend>Site Specific Settings</legend>\r\n<strong>Site Name:</strong> ", __BuildControlSiteNameLabel(),
+                "\r\n</fieldset>\r\n</div>\r\n");
+            return pageView;
+        }
+
+        private Label __BuildControlSiteNameLabel()
+        {
+            Label label = new Label();
+            SiteNameLabel = label;
+            label.ApplyStyleSheetSkin(this);
+            label.ID = "SiteNameLabel";
+            return label;
+        }
+
+        private RadPageView __BuildControlRemoteSessionLauncherPage()
+        {
+            RadPageView pageView = BuildPageView("RemoteSessionLauncherPage");
+            RemoteSessionLauncherPage = pageView;
+            AddParsed(pageView, "\r\n<div style=\"padding: 15px;\">\r\n<fieldset><legend>Remote Session Launcher</legend>\r\n",
+                EnableSessionLauncher = BuildRadioButton("EnableSessionLauncher", "SessionLauncher", "Enable Remote Session Launcher"), "<br />\r\n",
+                DoNotEnableSessionLauncher = BuildRadioButton("DoNotEnableSessionLauncher", "SessionLauncher", "Do Not Enable Remote Session Launcher"), "\r\n",
+                Div3 = BuildDiv("Div3", "\r\n<br /><strong>Session Launcher Account:</strong><br />",
+                    SessionLauncherAccount = BuildTextBox("SessionLauncherAccount", TextBoxMode.SingleLine), "\r\n<br /><strong>Session Launcher Password:</strong><br />",
+                    SessionLauncherPassword = BuildTextBox("SessionLauncherPassword", TextBoxMode.Password), "\r\n<br /><strong>Session Launcher Color:</strong><br />",
+                    __BuildControlSessionLauncherColor(), "\r\n<br /><strong>AD Account To Use For RDS Access Via Mobiles:</strong><br />",
+                    ADAccountToUseForRDSAccessViaMobiles = BuildTextBox("ADAccountToUseForRDSAccessViaMobiles", TextBoxMode.SingleLine), "\r\n<br /><strong>Password:</strong><br />",
+                    ADAccountToUseForRDSAccessViaMobilesPassword = BuildTextBox("ADAccountToUseForRDSAccessViaMobilesPassword", TextBoxMode.Password), "\r\n"),
+                "\r\n</fieldset>\r\n<fieldset><legend>Session Recording</legend>\r\n",
+                EnableSessionRecording = BuildRadioButton("EnableSessionRecording", "SessionRecording", "Enable Session Recording"), "<br />\r\n",
+                DoNotEnableSessionRecording = BuildRadioButton("DoNotEnableSessionRecording", "SessionRecording", "Do Not Enable Session Recording"), "\r\n",
+                Div5 = BuildDiv("Div5", "\r\n<br />",
+                    DisplayPasswordsInSessions = BuildRadioButton("DisplayPasswordsInSessions", "DisplayPasswordsInSessions", "Display Passwords In Sessions"), "<br />\r\n",
+                    DoNotDisplayPasswordsInSessions = BuildRadioButton("DoNotDisplayPasswordsInSessions", "DisplayPasswordsInSessions", "Do Not Display Passwords In Sessions"), "\r\n",
+                    Div12 = BuildDiv("Div12", "\r\n<br />",
+                        SessionRecordingPasswordVisible = BuildRadioButton("SessionRecordingPasswordVisible", "SessionRecordingPassword", "Password Visible In Session Recordings"), "<br />\r\n",
+                        SessionRecordingPasswordNotVisible = BuildRadioButton("SessionRecordingPasswordNotVisible", "SessionRecordingPassword", "Password Not Visible In Session Recordings"), "\r\n")),
+                "\r\n</fieldset>\r\n</div>\r\n");
+            return pageView;
+        }
+
+        private DropDownList __BuildControlSessionLauncherColor()
+        {
+            DropDownList dropDownList = new DropDownList();
+            SessionLauncherColor = dropDownList;
+            dropDownList.ApplyStyleSheetSkin(this);
+            dropDownList.ID = "SessionLauncherColor";
+            foreach (string color in new string[] { "Blue", "Green", "Grey", "Orange", "Purple", "Red" })
+                dropDownList.Items.Add(color);
+            return dropDownList;
+        }
+
+        private RadPageView __BuildControlMiscellaneousPage()
+        {
+            RadPageView pageView = BuildPageView("MiscellaneousPage");
+            MiscellaneousPage = pageView;
+            Div8 = BuildDiv("Div8", "\r\n<br /><strong>IP Exception Restriction Logic:</strong><br />",
+                IPExceptionRestrictionLogic1 = BuildRadioButton("IPExceptionRestrictionLogic1", "IPExceptionRestrictionLogic", "Logic 1"), "<br />\r\n",
+                IPExceptionRestrictionLogic2 = BuildRadioButton("IPExceptionRestrictionLogic2", "IPExceptionRestrictionLogic", "Logic 2"), "\r\n");
+            Div10 = BuildDiv("Div10");
+            Div11 = BuildDiv("Div11");
+            Div8.Visible = false;
+            Div10.Visible = false;
+            Div11.Visible = false;
+            AddParsed(pageView, "\r\n<div style=\"padding: 15px;\">\r\n<fieldset><legend>Home Screen Settings</legend>\r\n",
+                AllowUsersToViewPasswordsInTooltips = BuildCheckBox("AllowUsersToViewPasswordsInTooltips", "Allow Users To View Passwords In Tooltips"), "<br />\r\n",
+                MinimizeTreePaneOnPasswordReset = BuildCheckBox("MinimizeTreePaneOnPasswordReset", "Minimize Tree Pane On Password Reset"), "<br />\r\n",
+                PasswordListHideExpired = BuildCheckBox("PasswordListHideExpired", "Password List: Hide Expired"), "<br />\r\n",
+                PasswordListHideExpiring7Days = BuildCheckBox("PasswordListHideExpiring7Days", "Password List: Hide Expiring In 7 Days"), "<br />\r\n",
+                PasswordListHideExpiring = BuildCheckBox("PasswordListHideExpiring", "Password List: Hide Expiring"), "<br />\r\n",
+                PasswordListHideNeverExpire = BuildCheckBox("PasswordListHideNeverExpire", "Password List: Hide Never Expire"), "<br /><br />\r\n",
+                ExportPasswordFilesEnabled = BuildRadioButton("ExportPasswordFilesEnabled", "ExportPasswordFiles", "Enable Export Password Files"), "<br />\r\n",
+                DoNotEnableExportPasswordFiles = BuildRadioButton("DoNotEnableExportPasswordFiles", "ExportPasswordFiles", "Do Not Enable Export Password Files"), "\r\n",
+                Div7 = BuildDiv("Div7"), "\r\n</fieldset>\r\n<fieldset><legend>Advanced &gt; Security Settings</legend>\r\n<strong>IP Address Restriction Logic:</strong><br />\r\n",
+                IPAddressRestrictionLogic1 = BuildRadioButton("IPAddressRestrictionLogic1", "IPAddressRestrictionLogic", "Logic 1"), "<br />\r\n",
+                IPAddressRestrictionLogic2 = BuildRadioButton("IPAddressRestrictionLogic2", "IPAddressRestrictionLogic", "Logic 2"), "\r\n",
+                Div8, Div10, Div11, "\r\n</fieldset>\r\n</div>\r\n");
+            return pageView;
+        }
+
+        private RadPageView __BuildControlColorThemePage()
+        {
+            RadPageView pageView = BuildPageView("ColorThemePage");
+            ColorThemePage = pageView;
+            AddParsed(pageView, "\r\n<div style=\"padding: 15px;\">\r\n<fieldset><legend>Color Theme</legend>\r\n", __BuildControlColorThemeCombo(),
+                "\r\n</fieldset>\r\n</div>\r\n");
+            return pageView;
+        }
+
+        private RadComboBox __BuildControlColorThemeCombo()
+        {
+            RadComboBox comboBox = new RadComboBox();
+            ColorThemeCombo = comboBox;
+            comboBox.ApplyStyleSheetSkin(this);
+            comboBox.ID = "ColorThemeCombo";
+            comboBox.Width = Unit.Pixel(330);
+            return comboBox;
+        }
+
+        private RadPageView __BuildControlAuthenticationOptionsPage()
+        {
+            RadPageView pageView = BuildPageView("AuthenticationOptionsPage");
+            AuthenticationOptionsPage = pageView;
+            AddParsed(pageView, "\r\n<div style=\"padding: 15px;\">\r\n<fieldset><legend>Authentication Options</legend>\r\n",
+                ADAuthentication = BuildRadioButton("ADAuthentication", "Authentication", "Active Directory Authentication"), "<br />\r\n",
+                PasswordStateAuthentication = BuildRadioButton("PasswordStateAuthentication", "Authentication", "Local Account Authentication"),
+                "\r\n<br /><br /><strong>AD Domain DNS Entry:</strong><br />", ADDomainDNSEntry = BuildTextBox("ADDomainDNSEntry", TextBoxMode.SingleLine),
+                "\r\n<br /><strong>AD NetBIOS Domain Name:</strong><br />", ADNetBiosDomainName = BuildTextBox("ADNetBiosDomainName", TextBoxMode.SingleLine),
+                "\r\n<br /><strong>AD Username:</strong><br />", ADUsername = BuildTextBox("ADUsername", TextBoxMode.SingleLine),
+                "\r\n<br /><strong>AD Password:</strong><br />", ADPassword = BuildTextBox("ADPassword", TextBoxMode.Password),
+                "\r\n<br /><strong>AD Authenticated Computers:</strong><br />", ADAuthenticatedComputers = BuildTextBox("ADAuthenticatedComputers", TextBoxMode.MultiLine),
+                "\r\n<br /><br />\r\n", WebSecurityAuthentication = BuildRadioButton("WebSecurityAuthentication", "WebAuthentication", "Web Security Authentication"), "<br />\r\n",
+                UniversalClassicAuthentication = BuildRadioButton("UniversalClassicAuthentication", "WebAuthentication", "Universal Classic Authentication"), "<br /><br />\r\n",
+                MandatoryMFAForPasswordStateAccounts = BuildCheckBox("MandatoryMFAForPasswordStateAccounts", "Mandatory MFA For Local Accounts"), "<br />\r\n",
+                EnableRDGWExtension = BuildCheckBox("EnableRDGWExtension", "Enable RD Gateway Extension"),
+                "\r\n<br /><br /><strong>TOTP Clock Drift:</strong><br />", TOTPClockDrift = BuildTextBox("TOTPClockDrift", TextBoxMode.SingleLine),
+                "\r\n<br /><strong>TOTP Time Step:</strong><br />", TOTPTimeStep = BuildTextBox("TOTPTimeStep", TextBoxMode.SingleLine),
+                "\r\n<br /><strong>HOTP User Counter:</strong><br />", HOTPUserCounter = BuildTextBox("HOTPUserCounter", TextBoxMode.SingleLine),
+                "\r\n</fieldset>\r\n</div>\r\n");
+            return pageView;
+        }
+
+        private RadPageView __BuildControlMobileAccessPage()
+        {
+            RadPageView pageView = BuildPageView("MobileAccessPage");
+            MobileAccessPage = pageView;
+            AddParsed(pageView, "\r\n<div style=\"padding: 15px;\">\r\n<fieldset><legend>Mobile Access Options</legend>\r\n",
+                EnableMobileAccess = BuildRadioButton("EnableMobileAccess", "MobileAccess", "Enable Mobile Access"), "<br />\r\n",
+                DoNotEnableMobileAccess = BuildRadioButton("DoNotEnableMobileAccess", "MobileAccess", "Do Not Enable Mobile Access"), "\r\n",
+                Div2 = BuildDiv("Div2", "\r\n<br />",
+                    EnableMobilePin = BuildRadioButton("EnableMobilePin", "MobilePin", "Enable Mobile PIN"), "<br />\r\n",
+                    DoNotEnableMobilePin = BuildRadioButton("DoNotEnableMobilePin", "MobilePin", "Do Not Enable Mobile PIN"),
+                    "\r\n<br /><br /><strong>Mobile Access PIN:</strong><br />", MobileAccessPin = BuildTextBox("MobileAccessPin", TextBoxMode.SingleLine),
+                    "\r\n<br /><strong>Mobile Max Records:</strong><br />", MobileMaxRecords = BuildTextBox("MobileMaxRecords", TextBoxMode.SingleLine),
+                    "\r\n<br /><strong>Mobile Max Passwords Per Page:</strong><br />", MobileMaxPasswordsPerPage = BuildTextBox("MobileMaxPasswordsPerPage", TextBoxMode.SingleLine),
+                    "\r\n<br /><br />\r\n", ViewPasswordsRequires2FA = BuildCheckBox("ViewPasswordsRequires2FA", "View Passwords Requires 2FA"), "<br />\r\n",
+                    EditPasswordsRequires2FA = BuildCheckBox("EditPasswordsRequires2FA", "Edit Passwords Requires 2FA"), "<br />\r\n",
+                    CopyPasswordsRequires2FA = BuildCheckBox("CopyPasswordsRequires2FA", "Copy Passwords Requires 2FA"), "\r\n"),
+                "\r\n</fieldset>\r\n</div>\r\n");
+            return pageView;
+        }
+
+        // The team logo, at the path that Page_Load reads into ImagePath.
+        private HtmlGenericControl __BuildControlDiv1()
+        {
+            HtmlGenericControl div = new HtmlGenericControl("div");
+            Div1 = div;
+            div.ID = "Div1";
+            div.SetRenderMethodDelegate(__RenderDiv1);
+            return div;
+        }
+
+        private void __RenderDiv1(HtmlTextWriter __w, Control parameterContainer)
+        {
+            __w.Write("\r\n<img src=\"");
+            __w.Write(HttpUtility.HtmlAttributeEncode(ImagePath));
+            __w.Write("\" alt=\"\" />\r\n");
+        }
+
+        private RadioButtonList __BuildControlBEAutoLogoutAfterClose()
+        {
+            RadioButtonList radioButtonList = new RadioButtonList();
+            BEAutoLogoutAfterClose = radioButtonList;
+            radioButtonList.ApplyStyleSheetSkin(this);
+            radioButtonList.ID = "BEAutoLogoutAfterClose";
+            radioButtonList.RepeatDirection = RepeatDirection.Horizontal;
+            radioButtonList.Items.Add(new ListItem("Yes", "True"));
+            radioButtonList.Items.Add(new ListItem("No", "False"));
+            return radioButtonList;
+        }
+
+        private TextBox __BuildControlBEAutoLogoutIdle()
+        {
+            TextBox textBox = new TextBox();
+            BEAutoLogoutIdle = textBox;
+            textBox.ApplyStyleSheetSkin(this);
+            textBox.ID = "BEAutoLogoutIdle";
+            textBox.Width = Unit.Pixel(50);
+            return textBox;
         }
     }
 }
