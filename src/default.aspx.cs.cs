@@ -14,6 +14,7 @@ public partial class preferences_default : System.Web.UI.Page
 {
     public string ImagePath;
     public string ReadOnlyText = string.Empty;
+    private const string StoredPasswordMask = "********";
 
     protected void Page_Load(object sender, EventArgs e)
     {
@@ -35,7 +36,7 @@ public partial class preferences_default : System.Web.UI.Page
                 ADNetBiosDomainName.Text = Convert.ToString(dt.Rows[0]["ADNetBiosDomain"]);
                 ADUsername.Text = Convert.ToString(dt.Rows[0]["UserName"]);
                 ADPassword.Text = SiteSpecific_Encryption.Decrypt2FAKey(Convert.ToInt32(dt.Rows[0]["RandomNumber"]), Convert.ToString(dt.Rows[0]["Password"]));
-                ADPassword.Attributes.Add("value", ADPassword.Text);
+                ADPassword.Attributes.Add("value", ADPassword.Text == "" ? "" : StoredPasswordMask);
 
                 if (Convert.ToBoolean(dt.Rows[0]["WebSecurityAuthentication"]) == true)
                     WebSecurityAuthentication.Checked = true;
@@ -145,7 +146,7 @@ public partial class preferences_default : System.Web.UI.Page
 
                 SessionLauncherAccount.Text = Convert.ToString(dt.Rows[0]["SessionLauncherAccount"]);
                 SessionLauncherPassword.Text = SiteSpecific_Encryption.Decrypt2FAKey(Convert.ToInt32(dt.Rows[0]["RandomNumber"]), Convert.ToString(dt.Rows[0]["SessionLauncherPassword"]));
-                SessionLauncherPassword.Attributes.Add("value", SessionLauncherPassword.Text);
+                SessionLauncherPassword.Attributes.Add("value", SessionLauncherPassword.Text == "" ? "" : StoredPasswordMask);
 
                 if (Convert.ToString(dt.Rows[0]["SessionLauncherColor"]) != "")
                     SessionLauncherColor.SelectedValue = Convert.ToString(dt.Rows[0]["SessionLauncherColor"]);
@@ -154,7 +155,7 @@ public partial class preferences_default : System.Web.UI.Page
                 {
                     ADAccountToUseForRDSAccessViaMobiles.Text = Convert.ToString(dt.Rows[0]["ADAccountToUseForRDSAccessViaMobiles"]);
                     ADAccountToUseForRDSAccessViaMobilesPassword.Text = SiteSpecific_Encryption.Decrypt2FAKey(Convert.ToInt32(dt.Rows[0]["RandomNumber"]), Convert.ToString(dt.Rows[0]["ADAccountToUseForRDSAccessViaMobilesPassword"]));
-                    ADAccountToUseForRDSAccessViaMobilesPassword.Attributes.Add("value", ADAccountToUseForRDSAccessViaMobilesPassword.Text);
+                    ADAccountToUseForRDSAccessViaMobilesPassword.Attributes.Add("value", ADAccountToUseForRDSAccessViaMobilesPassword.Text == "" ? "" : StoredPasswordMask);
                 }
                 #endregion
 

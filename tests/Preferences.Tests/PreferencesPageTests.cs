@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Configuration;
 using System.Net;
 using System.Net.Http;
+using System.Text;
 using System.Text.RegularExpressions;
 using Npgsql;
 using Xunit;
@@ -33,7 +34,7 @@ public class PreferencesPageTests
 
     private static void WriteSettings(bool adAuthentication, bool mobileAccess)
     {
-        Execute("DELETE FROM \"SystemSettings\"; INSERT INTO \"SystemSettings\" (\"ADAuthentication\", \"ADDomain\", \"RandomNumber\", \"Password\", \"MobileAccess\", \"ColorTheme\") VALUES (@p0, @p1, @p2, @p3, @p4, @p5)",
+        Execute("DELETE FROM \"SystemSettings\"; INSERT INTO \"SystemSettings\" (\"ADAuthentication\", \"ADDomain\", \"RandomNumber\", \"Password\", \"MobileAccess\", \"ColorTheme\", \"SessionLauncher\", \"SessionLauncherPassword\") VALUES (@p0, @p1, @p2, @p3, @p4, @p5, TRUE, @p3)",
             adAuthentication, "corp.example.org", 4242, EncryptedSecret, mobileAccess, "Teal");
     }
 
@@ -89,7 +90,9 @@ public class PreferencesPageTests
         Assert.Contains("checked=\"checked\"", Tag(page, "ADAuthentication"));
         Assert.Contains("value=\"corp.example.org\"", Tag(page, "ADDomainDNSEntry"));
         Assert.DoesNotContain("disabled", Tag(page, "ADDomainDNSEntry"));
-        Assert.Contains("value=\"Secret-1\"", Tag(page, "ADPassword"));
+        Assert.Contains("value=\"********\"", Tag(page, "ADPassword"));
+        Assert.Contains("value=\"********\"", Tag(page, "SessionLauncherPassword"));
+        Assert.DoesNotContain("Secret-1", page + Encoding.UTF8.GetString(Convert.FromBase64String(Attribute(Tag(page, "__VIEWSTATE"), "value"))));
         Assert.Contains("checked=\"checked\"", Tag(page, "DoNotEnableMobileAccess"));
         Assert.DoesNotContain("id=\"MobileAccessPin\"", page);
         string themes = Regex.Match(page, "<select name=\"ColorThemeCombo\".*?</select>", RegexOptions.Singleline).Value;
