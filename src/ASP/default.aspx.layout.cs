@@ -204,7 +204,7 @@ namespace ASP
             GridItem item = (GridItem)literal.BindingContainer;
             string encodedUrl = HttpUtility.HtmlEncode(DataBinder.Eval(item.DataItem, "URL").ToString());
             string text = string.IsNullOrEmpty(encodedUrl) ? "&nbsp;" : HttpUtility.HtmlEncode(Eval("URL").ToString());
-            literal.SetDataBoundString(0, Convert.ToString(text, CultureInfo.CurrentCulture));
+            literal.SetDataBoundString(0, text);
         }
 
         private void BuildGridColumns(GridColumnCollection columns)
